@@ -68,8 +68,7 @@ public class MenuController : MonoBehaviour
         parkingAc = ObscuredPrefs.GetInt("ParkingAc");
 
         ses = ObscuredPrefs.GetInt("Ses");
-        // Sound is applied here while "Effect" is never read back, so effect starts at 0 on every
-        // launch whatever was saved.
+        effect = ObscuredPrefs.GetInt("Effect");
         SesAyari();
         EffectAyari();
 
