@@ -25,11 +25,11 @@ public class CarControl : MonoBehaviour
     private Image damageCarImage;
     private void Awake()
     {
+        carControl = GetComponent<RCCCarControllerV2>();
         // Only the player car binds the HUD; objects named KMH and DamageCarImage must exist in
         // the scene.
         if (player)
         {
-            carControl = GetComponent<RCCCarControllerV2>();
             kmh = GameObject.Find("KMH").GetComponent<Text>();
             damageCarImage = GameObject.Find("DamageCarImage").GetComponent<Image>();
         }
@@ -70,7 +70,7 @@ public class CarControl : MonoBehaviour
     }
     void OnCollisionEnter(Collision other)
     {
-        if (other.gameObject.tag == "TrafficCar")
+        if (player && other.gameObject.tag == "TrafficCar")
         {
             // With the default 0.25, a full bar goes 0.75, 0.5 (turns red), 0.25, then 0 on the
             // fourth hit.

@@ -369,10 +369,9 @@ public class GameController : MonoBehaviour
 
 																				GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().enabled = false;
 
-																				// The bands are checked in this order. Values from 3
-																				// up to 4, from 5 up to 6.5, and -4 or below all
-																				// fall through to 0 stars with a flat 1000.
-																				if (parkKalan > -4 && parkKalan < 3)
+																				// The bands are checked in this order. Values of -4
+																				// or below fall through to 0 stars with a flat 1000.
+																				if (parkKalan > -4 && parkKalan < 4)
 																				{
 																								parkingYildiz = 1;
 																								if (parkKalan >= 0)
@@ -386,7 +385,7 @@ public class GameController : MonoBehaviour
 																												eklenecekPara = Mathf.Abs(parkKalan) * 500;
 																								}
 																				}
-																				else if (parkKalan >= 4 && parkKalan < 5)
+																				else if (parkKalan >= 4 && parkKalan < 6.5f)
 																				{
 																								parkingYildiz = 2;
 																								eklenecekPara = (parkKalan * 1250f);

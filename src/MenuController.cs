@@ -295,12 +295,14 @@ public class MenuController : MonoBehaviour
 
     /// <summary>
     /// Level objects are found by name: "LevelText{n}", "Level{n}", "LevelKilit{n}" and
-    /// "LevelStar{n}{1..3}". Find only returns active objects, so every unlocked level's pack must
-    /// be active when this runs.
+    /// "LevelStar{n}{1..3}". Find only returns active objects, so every pack is shown first.
     /// </summary>
     public void ParkingModeAc()
     {
-
+        for (int a = 0; a < parkingLevellar.Length; a++)
+        {
+            parkingLevellar[a].SetActive(true);
+        }
 
         for (int a = 1; a <= parkingAc; a++)
         {
@@ -331,8 +333,7 @@ public class MenuController : MonoBehaviour
         }
 
         // Nine levels per pack: 1-9 pack 1, 10-18 pack 2, up to 37+ pack 5. For example parkingAc
-        // 20 opens pack 3 (index 2). Only the other packs are hidden here; the chosen one keeps
-        // its current active state.
+        // 20 opens pack 3 (index 2). The other packs are hidden here; the chosen one stays shown.
         if (parkingAc <= 9)
         {
             parkingLevellar[1].SetActive(false);

@@ -53,6 +53,23 @@ public class GameTests
     static float Coins => PlayerPrefs.GetFloat("ToplamPara");
     static float Timer => (float)typeof(GameController).GetField("parkKalanTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
 
+    // What the scripts and the engine logged, exceptions included, while the action ran.
+    static string Logged(Action action)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
+    }
+
     // --- Opening and menu ---
 
     [Fact]
@@ -161,6 +178,9 @@ public class GameTests
         Run("MenuController.ParkingLevellarIleri");
         Assert.Equal("3/5", m.levelPaketSayi.text);
         Assert.Equal(new[] { false, false, true, false, false }, m.parkingLevellar.Select(p => p.activeSelf));
+        Run("MenuController.LevelSelectGeri", "MenuController.LevelSelectGit");
+        Assert.Equal("2/5", m.levelPaketSayi.text);
+        Assert.Equal(new[] { false, true, false, false, false }, m.parkingLevellar.Select(p => p.activeSelf));
     }
 
     [Fact]
@@ -238,10 +258,7 @@ public class GameTests
     [Fact]
     public void InterstitialsInitialiseTheAdServiceOnce()
     {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
+        string log = Logged(() =>
         {
             GoogleMobileAd.IsInited = false;
             Start();
@@ -249,13 +266,9 @@ public class GameTests
             PlayerPrefs.SetInt("ReklamSayisiMenu", 2);
             Start();
             Play(1);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Single(Regex.Matches(log.ToString(), "initialised"));
-        Assert.Equal(2, Regex.Matches(log.ToString(), "interstitial loaded").Count);
+        });
+        Assert.Single(Regex.Matches(log, "initialised"));
+        Assert.Equal(2, Regex.Matches(log, "interstitial loaded").Count);
     }
 
     [Fact]
@@ -322,6 +335,17 @@ public class GameTests
     {
         Play(1);
         Image damage = Get<Image>("DamageCarImage");
+        // A car that the player doesn't drive starts and takes hits without touching the bar.
+        GameObject other = new GameObject("Araba");
+        other.AddComponent<RCCCarControllerV2>();
+        other.AddComponent<CarControl>();
+        string log = Logged(() =>
+        {
+            Run("wait 0.02");
+            Engine.Send(other, "OnCollisionEnter", new Collision { gameObject = GameObject.FindGameObjectWithTag("TrafficCar") });
+        });
+        Assert.DoesNotContain("Exception", log);
+        Assert.Equal(1, damage.fillAmount);
         Run("hit");
         Assert.Equal(0.75f, damage.fillAmount);
         Assert.Equal(Color.green, damage.color);
@@ -463,8 +487,8 @@ public class GameTests
     [InlineData(4.5, 2)]
     [InlineData(2, 1)]
     [InlineData(-2, 1)]
-    [InlineData(3.5, 0)]
-    [InlineData(5.5, 0)]
+    [InlineData(3.5, 1)]
+    [InlineData(5.5, 2)]
     [InlineData(-5, 0)]
     public void StarsAndCoinsFollowTheTimeLeft(float left, int stars)
     {
@@ -530,5 +554,7 @@ public class GameTests
         Run("MenuController.ParkingLevellarIleri");
         Assert.Equal("1/5", Menu.levelPaketSayi.text);
         Assert.True(Menu.parkingLevellar[0].activeSelf);
+        Run("MenuController.ParkingLevellarIleri", "MenuController.LevelSelectGeri", "MenuController.LevelSelectGit");
+        Assert.Equal(new[] { true, false, false, false, false }, Menu.parkingLevellar.Select(p => p.activeSelf));
     }
 }
