@@ -103,7 +103,7 @@ public class CarControl : MonoBehaviour
         if(oynamaSekli == 0)
         {
             // Right minus left, so holding both buttons cancels to zero.
-            carControl.steerInput = sag.input + -sol.input;
+            carControl.steerInput = sag.input - sol.input;
             
         }else
         if (oynamaSekli == 1)

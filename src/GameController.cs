@@ -217,18 +217,18 @@ public class GameController : MonoBehaviour
 								// The steps add up to about 3.15 seconds of scaled time before
 								// GO!.
 								yield return new WaitForSeconds(.1f);
-								ucIkiBirGo.text = ("3");
+								ucIkiBirGo.text = "3";
 								if (effect == 0)
 								{
 												geriSayim.Play();
 								}
 								yield return new WaitForSeconds(.9f);
-								ucIkiBirGo.text = ("2");
+								ucIkiBirGo.text = "2";
 								yield return new WaitForSeconds(.7f);
-								ucIkiBirGo.text = ("1");
+								ucIkiBirGo.text = "1";
 								yield return new WaitForSeconds(.7f);
 								ucIkiBirGo.color = Color.green;
-								ucIkiBirGo.text = ("GO!");
+								ucIkiBirGo.text = "GO!";
 								GameObject.FindGameObjectWithTag("Player").GetComponent<CarControl>().oyunBaslar = true;
 				
 				Time.timeScale = 1;
@@ -246,18 +246,18 @@ public class GameController : MonoBehaviour
 								ucIkiBirGo.gameObject.SetActive(true);
 								ucIkiBirGo.text = string.Empty;
 								yield return new WaitForSeconds(.001f);
-								ucIkiBirGo.text = ("3");
+								ucIkiBirGo.text = "3";
 								if (effect == 0)
 								{
 												geriSayim.Play();
 								}
 								yield return new WaitForSeconds(.009f);
-								ucIkiBirGo.text = ("2");
+								ucIkiBirGo.text = "2";
 								yield return new WaitForSeconds(.007f);
-								ucIkiBirGo.text = ("1");
+								ucIkiBirGo.text = "1";
 								yield return new WaitForSeconds(.007f);
 								ucIkiBirGo.color = Color.green;
-								ucIkiBirGo.text = ("GO!");
+								ucIkiBirGo.text = "GO!";
 								GameObject.FindGameObjectWithTag("Player").GetComponent<CarControl>().oyunBaslar = true;
 				
 				Time.timeScale = 1;
@@ -308,7 +308,7 @@ public class GameController : MonoBehaviour
 																parkKalanTimer += Time.deltaTime;
 												}
 
-												reklamGosterText.text = (string.Empty + (int)parkKalanTimer);
+												reklamGosterText.text = string.Empty + (int)parkKalanTimer;
 												if (parkKalanTimer <= 5)
 												{
 																reklamGosterText.color = Color.red;
@@ -388,7 +388,7 @@ public class GameController : MonoBehaviour
 																				else if (parkKalan >= 4 && parkKalan < 6.5f)
 																				{
 																								parkingYildiz = 2;
-																								eklenecekPara = (parkKalan * 1250f);
+																								eklenecekPara = parkKalan * 1250f;
 																				}
 																				else if (parkKalan >= 6.5f)
 																				{
@@ -403,7 +403,7 @@ public class GameController : MonoBehaviour
 																								eklenecekPara = 1000f;
 																				}
 
-																				parkKalanZaman.text = (string.Empty + (int)parkKalanTimer);
+																				parkKalanZaman.text = string.Empty + (int)parkKalanTimer;
 																				parkKazanilanPara.text = string.Empty + (int)eklenecekPara;
 																				// This adds to the saved coin total right away,
 																				// before any ad bonus is taken.
